@@ -378,16 +378,16 @@ namespace DHI.FloodMapping.Data
 			}
 
 			IntPtr bathy = base.PfsGetSection(pfsHandle, "Bathymetry");
-			this.BathymetryFileName = base.PfsReadFilename(bathy, "File_Name", this.BathymetryFileName);
-			this.BathyItem = base.PfsReadParam(bathy, "Bathy_Item", this.BathyItem);
+			this.BathymetryFileName = this.BathySelected.FileName = base.PfsReadFilename(bathy, "File_Name", this.BathymetryFileName);
+			this.BathyItem = this.BathySelected.Item = base.PfsReadParam(bathy, "Bathy_Item", this.BathyItem);
 			IntPtr dikesCfg = base.PfsGetSection(pfsHandle, "Dikes");
-			this.DikesFileName = base.PfsReadFilename(dikesCfg, "File_Name", this.DikesFileName);
+			this.DikesFileName = this.Dike.FileName = base.PfsReadFilename(dikesCfg, "File_Name", this.DikesFileName);
 			this.UseDikes = base.PfsReadParam(dikesCfg, "Include", this.UseDikes);
 			IntPtr buildings = base.PfsGetSection(pfsHandle, "Buildings");
-			this.BuildingsFileName = base.PfsReadFilename(buildings, "File_Name", this.BuildingsFileName);
+			this.BuildingsFileName = this.Building.FileName = base.PfsReadFilename(buildings, "File_Name", this.BuildingsFileName);
 			this.UseBuildings = base.PfsReadParam(buildings, "Include", this.UseBuildings);
 			IntPtr areasSect = base.PfsGetSection(pfsHandle, "StorageAreas");
-			this.StoreageAreasFileName = base.PfsReadFilename(areasSect, "File_Name", this.StoreageAreasFileName);
+			this.StoreageAreasFileName = this.Areas.FileName = base.PfsReadFilename(areasSect, "File_Name", this.StoreageAreasFileName);
 			this.UseStorageAreas = base.PfsReadParam(areasSect, "Include", this.UseStorageAreas);
 			IntPtr outputSect = base.PfsGetSection(pfsHandle, "Output");
 			this.ProjString = base.PfsReadParam(outputSect, "Proj_String", this.ProjString);

@@ -1,0 +1,9 @@
+namespace DHI.FloodWorkbenchEditor.Data
+{
+	public class DikesPfs : ToolsPfsBase
+	{
+		public DikesPfs(RootPfs controller) : base(controller)
+		{
+		}
+	}
+}
