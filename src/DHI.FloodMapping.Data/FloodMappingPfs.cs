@@ -237,10 +237,10 @@ namespace DHI.FloodMapping.Data
 			this.SectionName = "FloodMapping";
 			this.HelpTopicId = 1026;
 			this.SetToolTitle("Flood Mapping");
-			this.ResotreDefault();
+			this.RestoreDefault();
 		}
 
-		private void ResotreDefault()
+		private void RestoreDefault()
 		{
 			this.OneDResultsFile = new List<OptionItem>();
 			this.TwoDResultsFile = new List<OptionItem>();
@@ -275,14 +275,14 @@ namespace DHI.FloodMapping.Data
 		{
 			base.WriteData(pfsRoot);
 			base.PfsAddSection(pfsRoot, "OneD_Results");
-			List<OptionItem> exist = this.OneDResultsFile.FindAll(r => r.Item == 0);
-			if (exist.Count > 0)
+			List<OptionItem> oneD = this.OneDResultsFile.FindAll(r => r.Item == 0);
+			if (oneD.Count > 0)
 			{
-				base.PfsWriteKeyword(pfsRoot, "Count", exist.Count);
-				for (int i = 1; i <= exist.Count; ++i)
+				base.PfsWriteKeyword(pfsRoot, "Count", oneD.Count);
+				for (int i = 1; i <= oneD.Count; ++i)
 				{
 					base.PfsAddSection(pfsRoot, string.Format("OneD_Result_{0}", i));
-					base.PfsWriteFilename(pfsRoot, "OneD_File", exist[i - 1].FileName);
+					base.PfsWriteFilename(pfsRoot, "OneD_File", oneD[i - 1].FileName);
 					base.PfsEndSection(pfsRoot);
 				}
 			}
@@ -473,9 +473,9 @@ namespace DHI.FloodMapping.Data
 			List<OptionItem> twos = this.OneDResultsFile.FindAll(r => r.Item > 0);
 			if (ones.Count > 0 && File.Exists(ones[0].FileName) && twos.Count > 0 && File.Exists(twos[0].FileName) && twos[0].Item > 0)
 			{
-				var fac1 = DfsFileFactory.CreateDefaultParameters();
-				fac1.Converters.Add(new DfsConvertToUbg());
-				var dataFile = DfsFileFactory.DfsGenericOpen(twos[0].FileName, fac1);
+				var parameters = DfsFileFactory.CreateDefaultParameters();
+				parameters.Converters.Add(new DfsConvertToUbg());
+				var dataFile = DfsFileFactory.DfsGenericOpen(twos[0].FileName, parameters);
 				Res1xData res = new Res1xData();
 				res.Load(ones[0].FileName);
 				if (Path.GetExtension(twos[0].FileName).ToLowerInvariant() == ".dfsu")
