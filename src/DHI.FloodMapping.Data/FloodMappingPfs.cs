@@ -341,40 +341,28 @@ namespace DHI.FloodMapping.Data
 		{
 			base.ReadData(pfsHandle);
 			IntPtr oneDsect = base.PfsGetSection(pfsHandle, "OneD_Results");
-			int cnt = 0;
-			cnt = base.PfsReadParam(oneDsect, "Count", cnt);
+			int cnt = base.PfsReadParam(oneDsect, "Count", 0);
 			this.OneDResultsFile = new List<OptionItem>();
 			for (int i = 1; i <= cnt; ++i)
 			{
 				var oneDRes = base.PfsGetSection(oneDsect, string.Format("OneD_Result_{0}", i));
-				string oneDFileName = string.Empty;
-				int item = 0;
-				oneDFileName = base.PfsReadFilename(oneDRes, "OneD_File", oneDFileName);
-				OptionItem optItem = new OptionItem
+				this.OneDResultsFile.Add(new OptionItem
 				{
-					FileName = oneDFileName,
-					Item = item
-				};
-				this.OneDResultsFile.Add(optItem);
+					FileName = base.PfsReadFilename(oneDRes, "OneD_File", string.Empty)
+				});
 			}
 
 			IntPtr twoDSect = base.PfsGetSection(pfsHandle, "TwoD_Results");
-			cnt = 0;
-			cnt = base.PfsReadParam(twoDSect, "Count", cnt);
+			cnt = base.PfsReadParam(twoDSect, "Count", 0);
 			this.TwoDResultsFile = new List<OptionItem>();
 			for (int i = 1; i <= cnt; ++i)
 			{
 				IntPtr twoDRes = base.PfsGetSection(twoDSect, string.Format("TwoD_Result_{0}", i));
-				string twoDFileName = string.Empty;
-				int item = 0;
-				twoDFileName = base.PfsReadFilename(twoDRes, "TwoD_File", twoDFileName);
-				item = base.PfsReadParam(twoDRes, "Item_Number", item);
-				OptionItem optItem = new OptionItem
+				this.OneDResultsFile.Add(new OptionItem
 				{
-					FileName = twoDFileName,
-					Item = item
-				};
-				this.OneDResultsFile.Add(optItem);
+					FileName = base.PfsReadFilename(twoDRes, "TwoD_File", string.Empty),
+					Item = base.PfsReadParam(twoDRes, "Item_Number", 0)
+				});
 			}
 
 			IntPtr bathy = base.PfsGetSection(pfsHandle, "Bathymetry");
